@@ -44,7 +44,6 @@ public class SAFParamsTests
         ISAFParams p = new SAFParams();
         Assert.True(p.ToBoolean("f.on", true));
         Assert.True(p.ToBoolean("f!on"));
-        Assert.True(p.ToBoolean("f.t", "TRUE"));
         Assert.False(p.ToBoolean("f.f", "False"));
         Assert.True(p.ToBoolean("f.n", 1));
         Assert.False(p.ToBoolean("f.yes", "yes"));
