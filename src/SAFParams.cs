@@ -19,9 +19,9 @@ namespace Mellaria.SAF.SAFParams
         private readonly Dictionary<string, object> _dictionary;
         public SAFParams() : this("") { }
 
-        private SAFParams(string n)
+        private SAFParams(string name)
         {
-            Name = n;
+            Name = name;
             _dictionary = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
         }
 
