@@ -100,10 +100,9 @@ namespace Mellaria.SAF.SAFParams
             SAFParams p = this;
             // Both '.' and '!' separate path levels, so "a.b" and "a!b" reach the same node; each
             // missing level is created along the way.
-            var array = index.Split('.', '!');
-            foreach (var a in array)
+            foreach (var name in index.Split('.', '!'))
             {
-                p = (SAFParams)p[a];
+                p = (SAFParams)p[name];
             }
             return p;
         }
